@@ -22,6 +22,7 @@ namespace ZensaNo.ChildForm
         private Label label1;
         private TextBox textBox2;
         private Label label3;
+        private Button button2;
 
         private ArrivingBLL bll = new ArrivingBLL();
 
@@ -328,6 +329,7 @@ namespace ZensaNo.ChildForm
             this.label2 = new System.Windows.Forms.Label();
             this.panel2 = new System.Windows.Forms.Panel();
             this.label4 = new System.Windows.Forms.Label();
+            this.button2 = new System.Windows.Forms.Button();
             this.panel1.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -350,6 +352,7 @@ namespace ZensaNo.ChildForm
             // 
             // panel1
             // 
+            this.panel1.Controls.Add(this.button2);
             this.panel1.Controls.Add(this.label4);
             this.panel1.Controls.Add(this.label3);
             this.panel1.Controls.Add(this.label1);
@@ -405,6 +408,15 @@ namespace ZensaNo.ChildForm
             this.label4.Name = "label4";
             this.label4.Size = new System.Drawing.Size(75, 32);
             this.label4.Text = "Total:";
+            // 
+            // button2
+            // 
+            this.button2.Location = new System.Drawing.Point(13, 200);
+            this.button2.Name = "button2";
+            this.button2.Size = new System.Drawing.Size(75, 23);
+            this.button2.TabIndex = 10;
+            this.button2.Text = "Delete";
+            this.button2.Click += new System.EventHandler(this.button2_Click);
             // 
             // FrmOutConfirm
             // 
