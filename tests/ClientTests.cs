@@ -33,8 +33,12 @@ namespace ZensaNo.Tests
         {
             TextBox textBox = (TextBox)Member(form, box);
             textBox.Text = text;
-            form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(form, new object[] { textBox, new KeyEventArgs(Keys.Enter) });
+            Call(form, handler, textBox, new KeyEventArgs(Keys.Enter));
+        }
+
+        internal static void Call(Form form, string handler, params object[] args)
+        {
+            form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, args);
         }
 
         [Fact]
