@@ -188,8 +188,8 @@ namespace ZensaNo.Stubs
                 case "/getDriver":
                     return Done(data.drivers.Where(d => d.code.Contains(form["code"])));
                 case "/scanSmallPack":
-                    return !data.waybills.ContainsKey(form["waybillno"]) ? Refuse("Unknown waybill " + form["waybillno"])
-                        : Loaded(form["waybillno"]) ? Refuse("Waybill " + form["waybillno"] + " is loaded already") : Done(form["waybillno"]);
+                    return RefuseUnknown(new[] { form["waybillno"] })
+                        ?? (Loaded(form["waybillno"]) ? Refuse("Waybill " + form["waybillno"] + " is loaded already") : Done(form["waybillno"]));
                 case "/addLoading":
                     if (!data.drivers.Any(d => d.code == form["driver"]) || !data.express.Any(e => e.code == form["thirdExpressCode"]))
                     {
@@ -231,11 +231,8 @@ namespace ZensaNo.Stubs
 
         private Answer SendCheck(string waybillno)
         {
-            if (!data.waybills.ContainsKey(waybillno))
-            {
-                return Refuse("Unknown waybill " + waybillno);
-            }
-            return data.sent.Contains(waybillno) ? Refuse("Waybill " + waybillno + " is sent out already") : Done(waybillno);
+            return RefuseUnknown(new[] { waybillno })
+                ?? (data.sent.Contains(waybillno) ? Refuse("Waybill " + waybillno + " is sent out already") : Done(waybillno));
         }
 
         private Answer RiderDelivery(string[] waybillnos, string rider)
@@ -255,9 +252,10 @@ namespace ZensaNo.Stubs
         private Answer AddPackage(NameValueCollection form)
         {
             string[] waybillnos = form["waybillnosBill"].Split(',');
-            if (Unknown(waybillnos) != null)
+            Answer refused = RefuseUnknown(waybillnos);
+            if (refused != null)
             {
-                return Refuse("Unknown waybill " + Unknown(waybillnos));
+                return refused;
             }
             if (!data.stations.Any(s => s.code == form["nextNetworkId"]))
             {
@@ -280,9 +278,11 @@ namespace ZensaNo.Stubs
             return Done(form["packageNo"]);
         }
 
-        private string Unknown(IEnumerable<string> waybillnos)
+        /// Refuses the first waybill number that is not known; null when all are.
+        private Answer RefuseUnknown(IEnumerable<string> waybillnos)
         {
-            return waybillnos.FirstOrDefault(w => !data.waybills.ContainsKey(w));
+            string unknown = waybillnos.FirstOrDefault(w => !data.waybills.ContainsKey(w));
+            return unknown == null ? null : Refuse("Unknown waybill " + unknown);
         }
 
         /// A waybill is loaded once it stands on a loading sheet.
@@ -294,9 +294,10 @@ namespace ZensaNo.Stubs
         /// Makes a new loading sheet of known waybills and answers its number.
         private Answer MakeLoading(IEnumerable<string> waybillnos, string carrier, string express)
         {
-            if (Unknown(waybillnos) != null)
+            Answer refused = RefuseUnknown(waybillnos);
+            if (refused != null)
             {
-                return Refuse("Unknown waybill " + Unknown(waybillnos));
+                return refused;
             }
             string loadingNo;
             int number = data.loadings.Count;
