@@ -12,9 +12,8 @@ namespace ZensaNo
         public ObjectResult<Waybill> editPassword(String oldPassword, String newPassword)
         {
             string url = Parameter.WEB_SITE + Parameter.EDIT_PASSWORD;
-            // Passwords are concatenated into the form body unescaped; characters such as
-            // ampersand, plus or equals change the parsed fields.
-            string postData = "oldPassword=" + oldPassword + "&newPassword=" + newPassword;
+            // Passwords are escaped, so an ampersand, plus or equals sign in them stays in its field.
+            string postData = "oldPassword=" + Uri.EscapeDataString(oldPassword) + "&newPassword=" + Uri.EscapeDataString(newPassword);
             ObjectResult<Waybill> result = ClientHttpRequest.PostRequest<Waybill>(url, postData);
             return result;
         }

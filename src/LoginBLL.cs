@@ -14,7 +14,7 @@ namespace ZensaNo
         public ObjectResult<string> login(string userName, string passWord)
         {
             string url = Parameter.WEB_SITE + Parameter.LOGIN;
-            string postData = "userName=" + userName + "&passWord=" + passWord;
+            string postData = "userName=" + userName + "&passWord=" + System.Uri.EscapeDataString(passWord);
             ObjectResult<string> result = ClientHttpRequest.PostRequest<string>(url, postData);
             return result;
         }

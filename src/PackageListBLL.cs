@@ -1,6 +1,7 @@
 namespace ZensaNo
 {
     using System;
+    using System.Globalization;
 
     /// <summary>
     /// Wrappers for packaging, driver, next station and outsourced loading endpoints, all posting
@@ -82,9 +83,9 @@ namespace ZensaNo
         public ObjectResult<string> addPackage(string waybillnos, string packageNo, Double weight, Double length, Double width, Double height, Int32 nextNetworkId, string status)
         {
             string url = Parameter.WEB_SITE + Parameter.ADD_PACKAGE;
-            // Doubles go through the current culture's ToString, so a comma decimal separator
-            // would send 1,5 rather than 1.5; none of the values are URL-escaped.
-            string postData = "waybillnosBill=" + waybillnos + "&packageNo=" + packageNo + "&weight=" + weight + "&length=" + length + "&width=" + width + "&height=" + height + "&nextNetworkId=" + nextNetworkId + "&status=" + status;
+            // Doubles are written in the invariant culture, so 1.5 goes as 1.5 on any device;
+            // none of the values are URL-escaped.
+            string postData = "waybillnosBill=" + waybillnos + "&packageNo=" + packageNo + "&weight=" + weight.ToString(CultureInfo.InvariantCulture) + "&length=" + length.ToString(CultureInfo.InvariantCulture) + "&width=" + width.ToString(CultureInfo.InvariantCulture) + "&height=" + height.ToString(CultureInfo.InvariantCulture) + "&nextNetworkId=" + nextNetworkId + "&status=" + status;
             ObjectResult<string> result = ClientHttpRequest.PostRequest<string>(url, postData);
             return result;
         }

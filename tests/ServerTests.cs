@@ -51,6 +51,10 @@ namespace ZensaNo.Tests
 
             Assert.True(login.login("bob", "bob456").result);
             Assert.False(login.login("bob", "bob123").result);
+
+            Assert.True(bll.editPassword("bob456", "b&o+b=7").result);
+            Assert.True(login.login("bob", "b&o+b=7").result);
+            Assert.False(login.login("bob", "b").result);
         }
 
         [Fact]
