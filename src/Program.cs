@@ -53,12 +53,12 @@ namespace ZensaNo
                 xDoc.AppendChild(rootElement);
 
                 XmlElement userElement = xDoc.CreateElement("User");
-                XmlElement useNamerElement = xDoc.CreateElement("UserName");
-                useNamerElement.InnerText = "";
-                userElement.AppendChild(useNamerElement);
-                XmlElement passWordlement = xDoc.CreateElement("PassWord");
-                passWordlement.InnerText = "";
-                userElement.AppendChild(passWordlement);
+                XmlElement userNameElement = xDoc.CreateElement("UserName");
+                userNameElement.InnerText = "";
+                userElement.AppendChild(userNameElement);
+                XmlElement passWordElement = xDoc.CreateElement("PassWord");
+                passWordElement.InnerText = "";
+                userElement.AppendChild(passWordElement);
                 rootElement.AppendChild(userElement);
 
                 XmlElement urlElement = xDoc.CreateElement("Url");
@@ -80,9 +80,9 @@ namespace ZensaNo
             Parameter.userName = xDoc.SelectSingleNode("ROOT/User/UserName").InnerText.Trim();
             Parameter.passWord = xDoc.SelectSingleNode("ROOT/User/PassWord").InnerText.Trim();
 
-            LoginForm herz = new LoginForm();
+            LoginForm loginForm = new LoginForm();
             //// 在应用程序中运行标准消息循环
-            Application.Run(herz);
+            Application.Run(loginForm);
         }
     }
 }
