@@ -16,8 +16,7 @@ namespace ZensaNo
         public ObjectResult<string> createPackages(string netWork)
         {
             string url = Parameter.WEB_SITE + Parameter.CREATE_PACKAGES;
-            // The doubled semicolon is an empty statement with no effect.
-            ObjectResult<string> result = ClientHttpRequest.PostRequest<string>(url, "netWork=" + netWork); ;
+            ObjectResult<string> result = ClientHttpRequest.PostRequest<string>(url, "netWork=" + netWork);
             return result;
         }
 
@@ -27,7 +26,7 @@ namespace ZensaNo
         public ObjectResult<Driver[]> getPackages(string netWork)
         {
             string url = Parameter.WEB_SITE + Parameter.GET_PACKAGES;
-            ObjectResult<Driver[]> result = ClientHttpRequest.PostRequest<Driver[]>(url, "netWork=" + netWork); ;
+            ObjectResult<Driver[]> result = ClientHttpRequest.PostRequest<Driver[]>(url, "netWork=" + netWork);
             return result;
         }
         /// <summary>
