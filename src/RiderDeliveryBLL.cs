@@ -36,7 +36,7 @@ namespace ZensaNo
         /// 获取全部的网点骑士
         /// </summary>
         /// <returns></returns>
-        public ObjectResult<Rider[]> getRidert()
+        public ObjectResult<Rider[]> getRider()
         {
             string url = Parameter.WEB_SITE + Parameter.GET_RIDER;
             ObjectResult<Rider[]> result = ClientHttpRequest.PostRequest<Rider[]>(url, "");

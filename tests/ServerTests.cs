@@ -61,7 +61,7 @@ namespace ZensaNo.Tests
         public void RiderDeliveryMakesALoadingSheet()
         {
             RiderDeliveryBLL bll = new RiderDeliveryBLL();
-            string rider = bll.getRidert().data[0].code;
+            string rider = bll.getRider().data[0].code;
             Assert.True(bll.deliveryCheck("W1005").result);
 
             ObjectResult<string> loading = bll.getLoadingNo("W1005,W1006", rider);
