@@ -69,7 +69,7 @@ namespace ZensaNo.Tests
         {
             using (FrmOutConfirm form = new FrmOutConfirm())
             {
-                DataTable table = (DataTable)Member(form, "pdPackagePackageTable");
+                DataTable table = (DataTable)Member(form, "waybillTable");
                 table.Rows.Add("W1");
                 table.Rows.Add("W2");
 

@@ -144,7 +144,7 @@ namespace ZensaNo.Tests
                     FrmOutConfirm form = (FrmOutConfirm)ClientTests.Member(login, "frmOutConfirm");
                     Assert.True(form.Visible);
                     ClientTests.Scan(form, "textBox1", "textBox1_KeyDown", "L0001");
-                    DataTable table = (DataTable)ClientTests.Member(form, "pdPackagePackageTable");
+                    DataTable table = (DataTable)ClientTests.Member(form, "waybillTable");
                     Assert.Equal(new[] { "W1003", "W1002", "W1001" }, table.Rows.Cast<DataRow>().Select(r => r["waybillno"]));
                     Assert.Equal("Total:3", ((Label)ClientTests.Member(form, "label4")).Text);
                     form.Dispose();

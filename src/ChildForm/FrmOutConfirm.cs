@@ -13,7 +13,7 @@ namespace ZensaNo.ChildForm
     /// </summary>
     public class FrmOutConfirm : System.Windows.Forms.Form
     {
-        private System.Data.DataTable pdPackagePackageTable;
+        private System.Data.DataTable waybillTable;
         private System.Windows.Forms.TextBox textBox1;
         private System.Windows.Forms.DataGrid dataGrid1;
         private System.Windows.Forms.Panel panel1;
@@ -51,7 +51,7 @@ namespace ZensaNo.ChildForm
             // style to dataGrid1.
             InitializeComponent();
             this.findPdPackageList();
-            dataGrid1.DataSource = pdPackagePackageTable;
+            dataGrid1.DataSource = waybillTable;
         }
 
         #region 私有函数
@@ -72,17 +72,12 @@ namespace ZensaNo.ChildForm
 
         private void textBox1_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
         {
-            // index and waybillnos are computed here but not used in this handler.
-            int index = this.dataGrid1.CurrentRowIndex;
-            DataTable odkDetailDataTable = this.pdPackagePackageTable;
-            int length = odkDetailDataTable.Rows.Count;
-            string[] waybillnos = new string[length];
             if (e.KeyCode == Keys.Enter)
             {
                 // Input of one character is ignored, as is blank input.
-                if ((this.textBox1.Text).ToString().Trim() != "" && this.textBox1.Text.Length > 1)
+                if (this.textBox1.Text.Trim() != "" && this.textBox1.Text.Length > 1)
                 {
-                    loadingNo = (this.textBox1.Text).ToString().Trim();
+                    loadingNo = this.textBox1.Text.Trim();
                     textBox1.Text = "";
 
                     // label3 still reading exactly "LoadingNo" means no sheet has been loaded yet,
@@ -94,10 +89,10 @@ namespace ZensaNo.ChildForm
                             label3.Text = "LoadingNo";
 
                             DataTable dt = (DataTable)dataGrid1.DataSource;   
-                            int attributesList = dt.Rows.Count;                        
+                            int rowCount = dt.Rows.Count;                        
                             // Rows are removed from last to first so the indexes not yet visited
                             // stay valid.
-                            for (int i = attributesList - 1; i >= 0; i--)
+                            for (int i = rowCount - 1; i >= 0; i--)
                             {
                                 dt.Rows.RemoveAt(i);
                             }
@@ -112,20 +107,20 @@ namespace ZensaNo.ChildForm
                     // to the waybill box.
                     if (result.result)
                     {
-                        string[] waybillno = result.data;
-                        for (int i = 0; i < waybillno.Length; i++)
+                        string[] waybillnos = result.data;
+                        for (int i = 0; i < waybillnos.Length; i++)
                         {
-                             DataRow dr = pdPackagePackageTable.NewRow();                                   
-                             dr["waybillno"] = (string)waybillno[i];
+                             DataRow dr = waybillTable.NewRow();                                   
+                             dr["waybillno"] = waybillnos[i];
                              // Inserting at index 0 each time puts the sheet's waybills in reverse
                              // order at the top. For data A, B, C the grid reads C, B, A.
-                             pdPackagePackageTable.Rows.InsertAt(dr, 0);
+                             waybillTable.Rows.InsertAt(dr, 0);
                         }
 
                         // Each loaded sheet number is appended on its own line, which also keeps
                         // label3 from matching "LoadingNo" on the next scan.
                         label3.Text += "\r\n" + loadingNo;
-                        label4.Text = "Total:" + pdPackagePackageTable.Rows.Count;
+                        label4.Text = "Total:" + waybillTable.Rows.Count;
                     }
                 }
 
@@ -159,7 +154,7 @@ namespace ZensaNo.ChildForm
             }
         }
 
-        private void FrmRiderDelivery_Load(object sender, System.EventArgs e)
+        private void FrmOutConfirm_Load(object sender, System.EventArgs e)
         {
             this.textBox1.Focus();
             this.Size = Screen.PrimaryScreen.Bounds.Size;
@@ -167,7 +162,7 @@ namespace ZensaNo.ChildForm
 
 
 
-        private void FrmInputStore_Closing(object sender, System.ComponentModel.CancelEventArgs e)
+        private void FrmOutConfirm_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
             // Closing is cancelled and the form hidden, so the same instance and its grid survive
             // to be shown again.
@@ -183,7 +178,7 @@ namespace ZensaNo.ChildForm
         /// </summary>
         public void findPdPackageList()
         {
-            pdPackagePackageTable = new System.Data.DataTable();
+            waybillTable = new System.Data.DataTable();
 
             // The 243 is passed as the width of the waybill column.
             ZensaNo.MyDataColumn[] dataColumns = new ZensaNo.MyDataColumn[1] {
@@ -191,13 +186,13 @@ namespace ZensaNo.ChildForm
             };
 
             System.Windows.Forms.DataGridTableStyle tableStyle = new System.Windows.Forms.DataGridTableStyle();
-            tableStyle.MappingName = pdPackagePackageTable.TableName;
+            tableStyle.MappingName = waybillTable.TableName;
 
             foreach (ZensaNo.MyDataColumn dataColumn in dataColumns)
             {
                 string columnName = dataColumn.ColumnName;
                 System.Data.DataColumn column = new System.Data.DataColumn(columnName, typeof(System.String));
-                pdPackagePackageTable.Columns.Add(column);
+                waybillTable.Columns.Add(column);
 
                 System.Windows.Forms.DataGridColumnStyle textColumn = new System.Windows.Forms.DataGridTextBoxColumn();
                 textColumn.MappingName = dataColumn.MappingName;
@@ -207,7 +202,7 @@ namespace ZensaNo.ChildForm
             }
 
             dataGrid1.TableStyles.Add(tableStyle);
-            dataGrid1.DataSource = pdPackagePackageTable;
+            dataGrid1.DataSource = waybillTable;
         }
 
         private void label1_ParentChanged(object sender, System.EventArgs e)
@@ -255,7 +250,7 @@ namespace ZensaNo.ChildForm
             {
                 // Removes by grid index, which matches the table row only while the view is
                 // unsorted.
-                pdPackagePackageTable.Rows.RemoveAt(index);
+                waybillTable.Rows.RemoveAt(index);
             }
         }
 
@@ -266,15 +261,13 @@ namespace ZensaNo.ChildForm
 
         private void textBox2_KeyDown(object sender, KeyEventArgs e)
         {
-            int index = this.dataGrid1.CurrentRowIndex;
-            DataTable odkDetailDataTable = this.pdPackagePackageTable;
-            int length = odkDetailDataTable.Rows.Count;
+            int length = this.waybillTable.Rows.Count;
             string[] waybillnos = new string[length]; 
             if (e.KeyCode == Keys.Enter)
             {
-                if ((this.textBox2.Text).ToString().Trim() != "" && this.textBox2.Text.Length > 1)
+                if (this.textBox2.Text.Trim() != "" && this.textBox2.Text.Length > 1)
                 {
-                    waybillno = (this.textBox2.Text).ToString().Trim();
+                    waybillno = this.textBox2.Text.Trim();
                     textBox2.Text = "";
 
                     // Always true since a count is never negative; an empty table falls straight
@@ -284,7 +277,7 @@ namespace ZensaNo.ChildForm
                         // The numbers are copied first so the search runs over a fixed snapshot.
                         for (int i = 0; i < length; i++)
                         {
-                            waybillnos[i] = odkDetailDataTable.Rows[i]["waybillno"].ToString();
+                            waybillnos[i] = waybillTable.Rows[i]["waybillno"].ToString();
                         }
                         for (int i = 0; i < waybillnos.Length; i++)
                         {
@@ -292,8 +285,8 @@ namespace ZensaNo.ChildForm
                             // matching row is removed.
                             if (waybillno.Equals(waybillnos[i]))
                             {
-                                pdPackagePackageTable.Rows.RemoveAt(i);
-                                label4.Text = "Total:" + pdPackagePackageTable.Rows.Count;
+                                waybillTable.Rows.RemoveAt(i);
+                                label4.Text = "Total:" + waybillTable.Rows.Count;
                                 // Returning here skips the refocus below; focus stays on textBox2
                                 // since the scan was typed there.
                                 return;
@@ -429,8 +422,8 @@ namespace ZensaNo.ChildForm
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.Name = "FrmOutConfirm";
             this.Text = "OutConfirm";
-            this.Load += new System.EventHandler(this.FrmRiderDelivery_Load);
-            this.Closing += new System.ComponentModel.CancelEventHandler(this.FrmInputStore_Closing);
+            this.Load += new System.EventHandler(this.FrmOutConfirm_Load);
+            this.Closing += new System.ComponentModel.CancelEventHandler(this.FrmOutConfirm_Closing);
             this.panel1.ResumeLayout(false);
             this.ResumeLayout(false);
 
